@@ -8,7 +8,7 @@ public class AudioManager : MonoBehaviour
 {
     public GameObject Camera;
 
-    private AudioSource[] audioClips;
+    private AudioSource[] audioSources;
 
     private AudioSource planeCrashing;
 
@@ -19,19 +19,19 @@ public class AudioManager : MonoBehaviour
     void Start()
     {
 
-        audioClips = Camera.GetComponents<AudioSource>();
+        audioSources = Camera.GetComponents<AudioSource>();
 
-        foreach (var audioClip in audioClips)
+        foreach (var audioSource in audioSources)
         {
             // Matches on the exact clip name. A source whose clip is renamed leaves its field
             // unassigned.
-            if (audioClip.clip.name == "PlaneCrash")
+            if (audioSource.clip.name == "PlaneCrash")
             {
-                planeCrashing = audioClip;
+                planeCrashing = audioSource;
             }
-            else if (audioClip.clip.name == "home runners_soundtrack COMPLETA")
+            else if (audioSource.clip.name == "home runners_soundtrack COMPLETA")
             {
-                soundtrack = audioClip;
+                soundtrack = audioSource;
             }
         }
     }

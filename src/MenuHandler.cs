@@ -13,7 +13,7 @@ public class MenuHandler : MonoBehaviour
     public GameObject Volume;
     public GameObject Quit;
 
-    private AudioSource[] audioClips;
+    private AudioSource[] audioSources;
 
     public AudioSource planeCrashing;
 
@@ -27,23 +27,23 @@ public class MenuHandler : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        audioClips = Camera.GetComponents<AudioSource>();
+        audioSources = Camera.GetComponents<AudioSource>();
 
         // Each source is sorted by clip name, and any other name is ignored. A field with no
         // matching clip keeps its Inspector value.
-        foreach (var audioClip in audioClips)
+        foreach (var audioSource in audioSources)
         {
-            if (audioClip.clip.name == "PlaneCrash")
+            if (audioSource.clip.name == "PlaneCrash")
             {
-                planeCrashing = audioClip;
+                planeCrashing = audioSource;
             }
-            else if (audioClip.clip.name == "home runners_soundtrack COMPLETA")
+            else if (audioSource.clip.name == "home runners_soundtrack COMPLETA")
             {
-                soundtrack = audioClip;
+                soundtrack = audioSource;
             }
-            else if (audioClip.clip.name == "home runners_gameover")
+            else if (audioSource.clip.name == "home runners_gameover")
             {
-                gameOver = audioClip;
+                gameOver = audioSource;
             }
         }
     }
